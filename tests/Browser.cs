@@ -57,12 +57,20 @@ namespace DMS.Tests
         /// <summary>The tag whose id is given, with everything up to its closing tag.</summary>
         public string Element(string id)
         {
-            return Regex.Match(Html, "<(\\w+)[^>]* id=\"" + id + "\".*?(</\\1>|/>)", RegexOptions.Singleline).Value;
+            return Regex.Match(Html, "<(\\w+)[^>]* id=\"" + id + "\"[^>]*?(/>|>.*?</\\1>)", RegexOptions.Singleline).Value;
         }
 
         public string? Value(string id) => Attr(Element(id), "value");
 
-        public string Text(string id) => WebUtility.HtmlDecode(Regex.Replace(Element(id), "<[^>]*>", ""));
+        public string Text(string id) => Plain(Element(id));
+
+        public static string Plain(string html) => WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", "")).Trim();
+
+        /// <summary>The inner HTML of each data cell, row by row, of the grid whose id is given.</summary>
+        public List<string[]> Rows(string id) =>
+            Regex.Matches(Element(id), "<tr>(.*?)</tr>", RegexOptions.Singleline)
+                .Select(row => Regex.Matches(row.Groups[1].Value, "<td>(.*?)</td>", RegexOptions.Singleline).Select(cell => cell.Groups[1].Value).ToArray())
+                .Where(cells => cells.Length > 0).ToList();
 
         /// <summary>The value of the list's selected option, or of its first when none is marked.</summary>
         public string Selected(string id)
@@ -76,6 +84,16 @@ namespace DMS.Tests
 
         public List<string> Alerts() =>
             Regex.Matches(Html, "alert\\('([^']*)'").Select(a => a.Groups[1].Value).ToList();
+
+        /// <summary>Saves a deal through Deal.aspx as a browser does: one instruction for its counterparty, then Accept.</summary>
+        public static Browser SaveDeal(string cpid, string buyAmount = "100.50", string sellAmount = "90.25")
+        {
+            var page = new Browser();
+            page.Get("Deal.aspx");
+            page.Post("btnAdd", ("ddlPayee", cpid));
+            page.Post("btnAccept", ("ddlName", cpid), ("ddlSCCY", "USD"), ("txtAmt", buyAmount), ("txtSAmt", sellAmount), ("txtDAmt", "10"));
+            return page;
+        }
 
         /// <summary>Runs SQL against the site's database and returns the rows it gives.</summary>
         public static List<object[]> Db(string sql, params object[] values)
