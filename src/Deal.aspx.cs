@@ -88,26 +88,14 @@ namespace DMS
                 // end.
                 if (ddCount > 1 && resultNo < ddCount)
                 {
-                    // These assignments overwrite the text of whatever item is currently selected
-                    // instead of choosing another item, so the list entry itself is renamed.
-                    ddlPayee.SelectedItem.Text = objDT.Rows[resultNo]["NAME"].ToString();
-                    ddlMethod.SelectedItem.Text = objDT.Rows[resultNo]["PMNAME"].ToString();
-
-                    ddlPayee.SelectedItem.Value = objDT.Rows[ddCount - 1]["CPID"].ToString();
-                    // The loop body runs once because of the break; it selects the item whose text
-                    // matches the record's payee name, and FindByText returns null when no item
-                    // has that text.
-                    foreach (ListItem li in ddlPayee.Items)
-                    {
-                        ddlPayee.Items.FindByText(objDT.Rows[resultNo]["NAME"].ToString()).Selected = ddlPayee.Items.Contains(li);
-                        break;
-                    }
+                    ddlPayee.SelectedValue = objDT.Rows[resultNo]["CPID"].ToString();
+                    ddlMethod.SelectedValue = objDT.Rows[resultNo]["PMID"].ToString();
                     txtNo.Text = Convert.ToString(resultNo + 1);
                     // Reloads the account label for the newly shown payee.
                     ddlPayee_SelectedIndexChanged(sender, e);
                     {
                         Label Remarks = new Label();
-                        Remarks.Text = "<script language=javascript>" + "window.alert('You Are at Last Record')" + "</script>";
+                        Remarks.Text = "<script language=javascript>" + "window.alert('You Are at Record " + Convert.ToString(resultNo + 1) + "')" + "</script>";
                         this.Page.Controls.Add(Remarks);
                     }
                 }
@@ -131,25 +119,13 @@ namespace DMS
 
                 if (ddCount > 1 && resultNo <= ddCount && resultNo > 1)
                 {
-                    int result1;
-                    // result1 counts records after the current position; with 5 records at
-                    // position 3 it is 2, and the alert then reports 1.
-                    result1 = ddCount - resultNo;
-
-                    ddlPayee.SelectedItem.Text = objDT.Rows[resultNo - 2]["NAME"].ToString();
-                    ddlMethod.SelectedItem.Text = objDT.Rows[resultNo - 2]["PMNAME"].ToString();
-
-                    ddlPayee.SelectedItem.Value = objDT.Rows[resultNo - 2]["CPID"].ToString();
-                    foreach (ListItem li in ddlPayee.Items)
-                    {
-                        ddlPayee.Items.FindByText(objDT.Rows[resultNo - 2]["NAME"].ToString()).Selected = ddlPayee.Items.Contains(li);
-                        break;
-                    }
+                    ddlPayee.SelectedValue = objDT.Rows[resultNo - 2]["CPID"].ToString();
+                    ddlMethod.SelectedValue = objDT.Rows[resultNo - 2]["PMID"].ToString();
                     ddlPayee_SelectedIndexChanged(sender, e);
                     txtNo.Text = Convert.ToString(resultNo - 1);
                     {
                         Label Remarks = new Label();
-                        string firstRecord = "You Are at Record " + Convert.ToString(result1 - 1);
+                        string firstRecord = "You Are at Record " + Convert.ToString(resultNo - 1);
                         Remarks.Text = "<script language=javascript>" + "window.alert('" +
                                             firstRecord +
                                            "' )" + "</script>";
@@ -170,10 +146,6 @@ namespace DMS
                 Response.Write("<script languge='javascript'> alert('Empty Dropdown');</script>");
                 return;
             }
-            // DICount counts presses, not stored rows, so it can run ahead of the table when no
-            // row is added below.
-            Session["DICount"] = Convert.ToInt32(Session["DICount"]) + 1;
-            txtNo.Text = Session["DICount"].ToString();
             DataTable dtDI = new DataTable();
             if (Session["DI"] != null)
             {
@@ -225,6 +197,7 @@ namespace DMS
                     dr["Name"] = ddlPayee.SelectedItem.Text;
                     dr["PMName"] = ddlMethod.SelectedItem.Text;
                     dtDI.Rows.Add(dr);
+                    Session["DICount"] = Convert.ToInt32(Session["DICount"]) + 1;
                     // Reassigning keeps the session pointing at the same table when it already
                     // existed and stores the new one otherwise.
                     Session["DI"] = dtDI;
@@ -240,6 +213,8 @@ namespace DMS
 
 
             }
+            // DICount counts the stored rows.
+            txtNo.Text = Convert.ToInt32(Session["DICount"]).ToString();
         }
         protected void btnRemove_Click(object sender, EventArgs e)
         {
@@ -247,12 +222,10 @@ namespace DMS
         }
 
         /// <summary>
-        /// Shows the first stored record and resets the position to 1; DICount is also incremented
-        /// here.
+        /// Shows the first stored record and resets the position to 1.
         /// </summary>
         protected void btnFirst_Click(object sender, EventArgs e)
         {
-            Session["DICount"] = Convert.ToInt32(Session["DICount"]) + 1;
             txtNo.Text = "1";
             DataTable objDT = new DataTable();
             DataRow objRow;
@@ -262,19 +235,9 @@ namespace DMS
 
                 objDT = (DataTable)Session["DI"];
                 // Rows[0] requires the session table to hold at least one row.
-                ddlPayee.SelectedItem.Text = objDT.Rows[0]["NAME"].ToString();
-                ddlPayee.SelectedItem.Value = objDT.Rows[0]["CPID"].ToString();
-                foreach (ListItem li in ddlPayee.Items)
-                {
-                    ddlPayee.Items.FindByText(objDT.Rows[0]["NAME"].ToString()).Selected = ddlPayee.Items.Contains(li);
-                    break;
-
-
-                }
-                // The payee's account label is refreshed before the method item is overwritten.
+                ddlPayee.SelectedValue = objDT.Rows[0]["CPID"].ToString();
                 ddlPayee_SelectedIndexChanged(sender, e);
-                ddlMethod.SelectedItem.Text = objDT.Rows[0]["PMNAME"].ToString();
-                ddlMethod.SelectedItem.Value = objDT.Rows[0]["PMID"].ToString();
+                ddlMethod.SelectedValue = objDT.Rows[0]["PMID"].ToString();
                 {
                     Label Remarks = new Label();
                     Remarks.Text = "<script language=javascript>window.alert('You Are at First Record')</script>";
@@ -295,15 +258,8 @@ namespace DMS
                 int ddCount = objDT.Rows.Count;
                 if (ddCount > 0)
                 {
-                    ddlPayee.SelectedItem.Text = objDT.Rows[ddCount - 1]["NAME"].ToString();
-                    ddlMethod.SelectedItem.Text = objDT.Rows[ddCount - 1]["PMNAME"].ToString();
-
-                    ddlPayee.SelectedItem.Value = objDT.Rows[ddCount - 1]["CPID"].ToString();
-                    foreach (ListItem li in ddlPayee.Items)
-                    {
-                        ddlPayee.Items.FindByText(objDT.Rows[ddCount - 1]["NAME"].ToString()).Selected = ddlPayee.Items.Contains(li);
-                        break;
-                    }
+                    ddlPayee.SelectedValue = objDT.Rows[ddCount - 1]["CPID"].ToString();
+                    ddlMethod.SelectedValue = objDT.Rows[ddCount - 1]["PMID"].ToString();
                     ddlPayee_SelectedIndexChanged(sender, e);
                     txtNo.Text = Convert.ToString(ddCount);
                     {
@@ -324,10 +280,7 @@ namespace DMS
         {
             Main objMain = new Main();
             DataTable objDT = new DataTable();
-            // The index is found by text, so when two payees share a name the first one's ID is
-            // used.
-            int intcpid = ddlPayee.Items.IndexOf(ddlPayee.Items.FindByText(ddlPayee.SelectedItem.Text));
-            String cpid = ddlPayee.Items[intcpid].Value;
+            String cpid = ddlPayee.SelectedValue;
             objDT = objMain.GetAccountDetails(cpid);
             Session["Ac"] = objDT;
             lblAC.Text = objDT.Rows[0]["Bank"].ToString() + objDT.Rows[0]["AccountNumber"].ToString();

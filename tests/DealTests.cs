@@ -93,11 +93,35 @@ namespace DMS.Tests
                        "(5, 4, '10-20-30 5555555', 'TT-002', 'NatWest') ON CONFLICT DO NOTHING");
             var page = new Browser();
             page.Get("Deal.aspx");
+            page.Post("btnAdd", ("ddlPayee", "1"));
             page.Post("btnAdd", ("ddlPayee", "4"));
             Assert.Empty(page.Alerts());
+            Assert.Equal("1", page.Value("txtNo"));
 
             page.Post("btnAccept", ("txtAmt", "100"), ("txtSAmt", "120"), ("txtDAmt", "100"));
-            Assert.Equal(new[] { "Delivery Instructions are not added" }, page.Alerts());
+            Assert.Single(Browser.Db("SELECT 1 FROM deliveryinstructions WHERE dealid = $1", int.Parse(page.Text("lblDeal"))));
+        }
+
+        [Fact]
+        public void FirstPrevNextLastShowTheChosenInstruction()
+        {
+            var page = new Browser();
+            page.Get("Deal.aspx");
+            foreach (string id in new[] { "1", "2", "3" })
+                page.Post("btnAdd", ("ddlPayee", id), ("ddlMethod", id));
+            string[] accounts = { "Barclays40-11-22 1234567", "HSBC20-33-44 7654321", "Lloyds60-55-66 1122334" };
+
+            foreach (var (button, record, alert) in new[] { ("btnLast", "3", "You Are at Last Record"),
+                ("btnFirst", "1", "You Are at First Record"), ("btnNext", "2", "You Are at Record 2"), ("btnPrev", "1", "You Are at Record 1") })
+            {
+                page.Post(button);
+                Assert.Equal(new[] { alert }, page.Alerts());
+                Assert.Equal(record, page.Selected("ddlPayee"));
+                Assert.Equal(record, page.Selected("ddlMethod"));
+                Assert.Equal(accounts[int.Parse(record) - 1], page.Text("lblAC"));
+                Assert.Equal(record, page.Value("txtNo"));
+                Assert.Equal(page.Options("ddlPayee").Distinct(), page.Options("ddlPayee"));
+            }
         }
     }
 }
