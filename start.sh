@@ -24,7 +24,7 @@ PGPASSWORD=dms psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U dms -d dms -f db/schem
 
 dotnet build src/DMS.csproj
 
-pkill -f "fastcgi-mono-server4.exe /applications=/:$PWD/src" || true
+pkill -f "fastcgi-mono-server4.exe .*/socket=tcp:127.0.0.1:$FASTCGI_PORT" && sleep 1
 nohup fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
     > /tmp/dms-fastcgi.log 2>&1 &
 sed "s|@PORT@|$PORT|; s|@SITE@|$PWD/src|; s|@FASTCGI_PORT@|$FASTCGI_PORT|" nginx/dms.conf > /etc/nginx/conf.d/dms.conf
