@@ -13,6 +13,8 @@ if ! command -v mono >/dev/null || ! command -v fastcgi-mono-server4 >/dev/null 
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete mono-fastcgi-server4 nginx postgresql
 fi
 
+# A machine restored from a snapshot may keep the socket lock file of a server that no longer runs.
+pg_isready -q -h /var/run/postgresql || rm -f /var/run/postgresql/.s.PGSQL.*
 service postgresql start
 psql_admin() { runuser -u postgres -- psql -v ON_ERROR_STOP=1 -qtA "$@"; }
 [ "$(psql_admin -c "SELECT 1 FROM pg_roles WHERE rolname = 'dms'")" = 1 ] ||
@@ -28,7 +30,8 @@ pkill -f "fastcgi-mono-server4.exe .*/socket=tcp:127.0.0.1:$FASTCGI_PORT" && sle
 nohup fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
     > /tmp/dms-fastcgi.log 2>&1 &
 sed "s|@PORT@|$PORT|; s|@SITE@|$PWD/src|; s|@FASTCGI_PORT@|$FASTCGI_PORT|" nginx/dms.conf > /etc/nginx/conf.d/dms.conf
-nginx -s reload 2>/dev/null || nginx
+# Reload only a running nginx: a pid file kept from a snapshot may name another process.
+if pgrep -x nginx >/dev/null; then nginx -s reload; else nginx; fi
 
 # Mono compiles each page on its first request, which takes some seconds.
 for i in $(seq 60); do
