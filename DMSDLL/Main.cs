@@ -8,12 +8,12 @@ namespace DMSDLL
     public class Main
     {
         /// <summary>
-        /// Runs the query against the database of Web.config's "DMS" connection string; each result
+        /// Runs the query against the site's database; each result
         /// set becomes a table named srcTable, srcTable1, srcTable2 and so on.
         /// </summary>
         internal static DataSet Fill(string sql, string srcTable, params NpgsqlParameter[] parameters)
         {
-            using (NpgsqlConnection con = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DMS"].ConnectionString))
+            using (NpgsqlConnection con = Connect())
             using (NpgsqlDataAdapter da = new NpgsqlDataAdapter(sql, con))
             {
                 da.SelectCommand.Parameters.AddRange(parameters);
@@ -23,9 +23,15 @@ namespace DMSDLL
             }
         }
 
+        /// <summary>A connection to the database of Web.config's "DMS" connection string.</summary>
+        static NpgsqlConnection Connect()
+        {
+            return new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DMS"].ConnectionString);
+        }
+
         internal static int Execute(string sql, params NpgsqlParameter[] parameters)
         {
-            using (NpgsqlConnection con = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DMS"].ConnectionString))
+            using (NpgsqlConnection con = Connect())
             using (NpgsqlCommand cmd = new NpgsqlCommand(sql, con))
             {
                 cmd.Parameters.AddRange(parameters);
