@@ -22,7 +22,7 @@ namespace DMS
             try
             {
 
-                // Any exception in this block is swallowed, so a failed lookup leaves the page
+                // An exception here is shown in an alert, and a failed lookup still renders the page
                 // with empty dropdowns rather than an error; the Accept and Add handlers check for
                 // empty lists for that reason.
                 if (!IsPostBack)
@@ -50,7 +50,7 @@ namespace DMS
                     ddlPayee.DataValueField = "CPID";
                     ddlPayee.DataBind();
                     // The payee account label is filled by calling the change handler directly,
-                    // which needs at least one payee and one account row for that payee.
+                    // which needs at least one payee.
                     ddlPayee.SelectedIndex = 0;
                     ddlPayee_SelectedIndexChanged(sender, e);
                     ddlName.DataSource = objDS.Tables["Defaults1"];
@@ -67,7 +67,9 @@ namespace DMS
                 }
             }
             catch (Exception E)
-            { }
+            {
+                Response.Write("<script language='javascript'> alert('Deal lists could not be loaded');</script>");
+            }
         }
 
         /// <summary>
@@ -274,7 +276,7 @@ namespace DMS
 
         /// <summary>
         /// Looks up the payee's accounts, keeps them in Session["Ac"] and shows the first account's
-        /// bank and number; a payee with no accounts makes Rows[0] fail.
+        /// bank and number, or nothing for a payee with no accounts.
         /// </summary>
         protected void ddlPayee_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -283,7 +285,10 @@ namespace DMS
             String cpid = ddlPayee.SelectedValue;
             objDT = objMain.GetAccountDetails(cpid);
             Session["Ac"] = objDT;
-            lblAC.Text = objDT.Rows[0]["Bank"].ToString() + objDT.Rows[0]["AccountNumber"].ToString();
+            if (objDT.Rows.Count > 0)
+                lblAC.Text = objDT.Rows[0]["Bank"].ToString() + objDT.Rows[0]["AccountNumber"].ToString();
+            else
+                lblAC.Text = "";
         }
 
         /// <summary>
@@ -337,6 +342,9 @@ namespace DMS
                         }
 
                     }
+                    // The saved instructions leave the session, so the next deal starts with none.
+                    Session["DI"] = null;
+                    Session["DICount"] = null;
                     Response.Write("<script languge='javascript'> alert('Delivery Instructions are added for deals');</script>");
                     return;
 

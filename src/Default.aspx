@@ -10,12 +10,12 @@
         <asp:GridView ID="dgDeal" runat="server" AutoGenerateColumns="false"
             OnRowDataBound="dgDeal_RowDataBound" OnRowEditing="dgDeal_RowEditing">
             <Columns>
-                <asp:BoundField DataField="Name" HeaderText="Counterparty" />
-                <asp:BoundField DataField="DealID" HeaderText="Deal No" />
-                <asp:BoundField DataField="BuyCCY" HeaderText="Buy CCY" />
-                <asp:BoundField DataField="BuyAmount" HeaderText="Buy Amount" />
-                <asp:BoundField DataField="SellCCY" HeaderText="Sell CCY" />
-                <asp:BoundField DataField="SellAmount" HeaderText="Sell Amount" />
+                <asp:BoundField DataField="Name" HeaderText="Counterparty" ReadOnly="true" />
+                <asp:BoundField DataField="DealID" HeaderText="Deal No" ReadOnly="true" />
+                <asp:BoundField DataField="BuyCCY" HeaderText="Buy CCY" ReadOnly="true" />
+                <asp:BoundField DataField="BuyAmount" HeaderText="Buy Amount" ReadOnly="true" />
+                <asp:BoundField DataField="SellCCY" HeaderText="Sell CCY" ReadOnly="true" />
+                <asp:BoundField DataField="SellAmount" HeaderText="Sell Amount" ReadOnly="true" />
                 <asp:TemplateField HeaderText="CP">
                     <ItemTemplate>
                         <asp:TextBox ID="lblCP" runat="server" Text='<%# Eval("CPID") %>' ReadOnly="true" Enabled="false" />

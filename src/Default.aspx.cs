@@ -42,6 +42,7 @@ namespace DMS
             }
             catch (System.Exception ex)
             {
+                Response.Write("<script language='javascript'> alert('Deals could not be loaded');</script>");
             }
         }
 
@@ -94,17 +95,27 @@ namespace DMS
 
             }
             catch (Exception ex)
-            { }
+            {
+                Response.Write("<script language='javascript'> alert('Deals could not be searched');</script>");
+            }
         }
 
         protected void btnEdit_Click(object sender, EventArgs e)
         {
-            // Always puts the fourth grid row into edit mode; fewer than four rows makes Rows[3]
-            // fail.
-            dgDeal.EditIndex = 3;
-            GridViewEditEventArgs ev = new GridViewEditEventArgs(3);
+            // Puts the grid row of the deal number entered in txtDealId into edit mode.
+            int row = -1;
+            for (int i = 0; i < dgDeal.Rows.Count; i++)
+                if (dgDeal.Rows[i].Cells[1].Text == txtDealId.Text.Trim())
+                    row = i;
+            if (row < 0)
+            {
+                Response.Write("<script language='javascript'> alert('Deal not found');</script>");
+                return;
+            }
+            dgDeal.EditIndex = row;
+            GridViewEditEventArgs ev = new GridViewEditEventArgs(row);
             dgDeal_RowEditing(sender, ev);
-            TextBox tx = (TextBox)dgDeal.Rows[3].FindControl("lblCP");
+            TextBox tx = (TextBox)dgDeal.Rows[row].FindControl("lblCP");
             tx.Enabled = true;
             tx.ReadOnly = false;
         }
@@ -115,6 +126,7 @@ namespace DMS
         {
             dgDeal.EditIndex = e.NewEditIndex;
             dgDeal.EditRowStyle.BackColor = Color.Blue;
+            dgDeal.DataBind();
         }
         #endregion
         

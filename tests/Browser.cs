@@ -68,7 +68,7 @@ namespace DMS.Tests
 
         /// <summary>The inner HTML of each data cell, row by row, of the grid whose id is given.</summary>
         public List<string[]> Rows(string id) =>
-            Regex.Matches(Element(id), "<tr>(.*?)</tr>", RegexOptions.Singleline)
+            Regex.Matches(Element(id), "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline)
                 .Select(row => Regex.Matches(row.Groups[1].Value, "<td>(.*?)</td>", RegexOptions.Singleline).Select(cell => cell.Groups[1].Value).ToArray())
                 .Where(cells => cells.Length > 0).ToList();
 

@@ -26,12 +26,16 @@ namespace DMS.Tests
         [Fact]
         public void ChangingPayeeShowsItsAccount()
         {
+            Browser.Db("INSERT INTO counterparties VALUES (5, 'Wingtip Air') ON CONFLICT DO NOTHING");
             var page = new Browser();
             page.Get("Deal.aspx");
             page.Post(null, ("__EVENTTARGET", "ddlPayee"), ("ddlPayee", "2"));
 
             Assert.Equal("2", page.Selected("ddlPayee"));
             Assert.Equal("HSBC20-33-44 7654321", page.Text("lblAC"));
+
+            page.Post(null, ("__EVENTTARGET", "ddlPayee"), ("ddlPayee", "5"));
+            Assert.Equal("", page.Text("lblAC"));
         }
 
         [Fact]
@@ -48,7 +52,7 @@ namespace DMS.Tests
         }
 
         [Fact]
-        public void AcceptSavesTheDealAndEachInstruction()
+        public void AcceptSavesTheDealAndEachInstructionOnce()
         {
             var page = new Browser();
             page.Get("Deal.aspx");
@@ -69,6 +73,12 @@ namespace DMS.Tests
                 Browser.Db("SELECT accountid, account, ref, bank, method, buysell, ccy FROM deliveryinstructions WHERE dealid = $1 ORDER BY diid", int.Parse(dealNo)));
             page.Get("Default.aspx");
             Assert.Contains(page.Rows("dgDeal"), cells => cells[1] == dealNo && Browser.Plain(cells[0]) == "Contoso Bank");
+
+            page.Get("Deal.aspx");
+            page.Post("btnAdd", ("ddlPayee", "2"));
+            Assert.Equal("1", page.Value("txtNo"));
+            page.Post("btnAccept", ("txtAmt", "100"), ("txtSAmt", "120"), ("txtDAmt", "100"));
+            Assert.Single(Browser.Db("SELECT 1 FROM deliveryinstructions WHERE dealid = $1", int.Parse(page.Text("lblDeal"))));
         }
 
         [Fact]

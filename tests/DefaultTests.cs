@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace DMS.Tests
@@ -56,19 +57,42 @@ namespace DMS.Tests
         }
 
         [Fact]
-        public void EditOpensTheFourthRowsCounterpartyOnly()
+        public void EditOpensTheEnteredDealsCounterpartyOnly()
         {
-            while (DealCount() < 4)
-                Browser.SaveDeal("1");
+            string dealNo = Browser.SaveDeal("1").Text("lblDeal");
             var page = new Browser();
             page.Get("Default.aspx");
-            page.Post("btnEdit");
+            page.Post("btnEdit", ("txtDealId", dealNo));
 
-            List<string[]> rows = page.Rows("dgDeal");
-            for (int i = 0; i < rows.Count; i++)
+            foreach (string[] cells in page.Rows("dgDeal"))
             {
-                Assert.Equal(i != 3, rows[i][6].Contains("disabled=\"disabled\""));
-                Assert.Equal(i != 3, rows[i][6].Contains("readonly="));
+                Assert.Equal(cells[1] != dealNo, cells[6].Contains("disabled=\"disabled\""));
+                Assert.Equal(cells[1] != dealNo, cells[6].Contains("readonly="));
+            }
+            Assert.Single(Regex.Matches(page.Html, "background-color:Blue"));
+            Assert.Matches("<tr style=\"background-color:Blue;\">\\s*<td>[^\\n]*?</td><td>" + dealNo + "</td>", page.Html);
+
+            page.Get("Default.aspx");
+            page.Post("btnEdit", ("txtDealId", "0"));
+            Assert.Equal(new[] { "Deal not found" }, page.Alerts());
+            Assert.All(page.Rows("dgDeal"), cells => Assert.Contains("disabled=\"disabled\"", cells[6]));
+        }
+
+        [Fact]
+        public void ListAndSearchSayWhenTheDealsCannotBeRead()
+        {
+            Browser.Db("ALTER TABLE deals RENAME TO deals_away");
+            try
+            {
+                var page = new Browser();
+                page.Get("Default.aspx");
+                Assert.Equal(new[] { "Deals could not be loaded" }, page.Alerts());
+                page.Post("btnGo", ("txtName", "Contoso"));
+                Assert.Equal(new[] { "Deals could not be loaded", "Deals could not be searched" }, page.Alerts());
+            }
+            finally
+            {
+                Browser.Db("ALTER TABLE deals_away RENAME TO deals");
             }
         }
     }
