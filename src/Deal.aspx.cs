@@ -155,7 +155,7 @@ namespace DMS
             }
             else
             {
-                // Column names must match those read later by navigation ("NAME", "PMNAME",
+                // Column names must match those read later by navigation ("PMID",
                 // "CPID") and by Accept ("Account", "Reference", "AccountID", "Bank", "Method");
                 // DataTable column lookup is case-insensitive, so "PMNAME" finds "PMName".
                 dtDI.Columns.Add("Payee");
